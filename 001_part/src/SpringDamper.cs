@@ -1,0 +1,18 @@
+[global::System.Serializable]
+public partial class SpringDamper : global::UnityEngine.MonoBehaviour {
+    public SpringDamper() {
+    }
+    /// <summary>
+    /// Runs every physics step, so both forces act at the fixed timestep.
+    /// </summary>
+    public void FixedUpdate() {
+        LocalDistance = Target.InverseTransformDirection(Target.position - SpringObj.position);
+        SpringRB.AddRelativeForce(LocalDistance.x * SpringForce, LocalDistance.y * SpringForce, LocalDistance.z * SpringForce);
+        // Velocity is expressed in SpringObj's local axes because AddRelativeForce applies force
+        // along the body's own axes; damping is opposite, scaled by Drag.
+        LocalVelocity = SpringObj.InverseTransformDirection(SpringRB.velocity);
+        SpringRB.AddRelativeForce(-LocalVelocity.x * Drag, -LocalVelocity.y * Drag, -LocalVelocity.z * Drag);
+    }
+    public void Main() {
+    }
+}

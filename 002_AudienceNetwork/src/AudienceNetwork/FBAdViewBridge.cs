@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Parameterless callback for ad view events.
+	/// </summary>
+	public delegate void FBAdViewBridgeCallback();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Native ad event callback tagged with the instance id.
+	/// </summary>
+	internal delegate void FBNativeAdBridgeExternalCallback(int uniqueId);
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Consumable is 0, the default value.
+/// </summary>
+public enum ProductType
+{
+	Consumable,
+	NonConsumable
+}
