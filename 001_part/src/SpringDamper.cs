@@ -1,5 +1,12 @@
 [global::System.Serializable]
 public partial class SpringDamper : global::UnityEngine.MonoBehaviour {
+    public global::UnityEngine.Transform Target;
+    public global::UnityEngine.Transform SpringObj;
+    public global::UnityEngine.Rigidbody SpringRB;
+    public float SpringForce;
+    public float Drag;
+    public global::UnityEngine.Vector3 LocalDistance;
+    public global::UnityEngine.Vector3 LocalVelocity;
     public SpringDamper() {
     }
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.Advertisements;
 
 /// <summary>
 /// Runs one level of the gameplay scene: activates the chosen level child, shows its objectives,

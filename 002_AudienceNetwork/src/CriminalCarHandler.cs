@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows or hides the criminal car's enemy indicator.
+/// </summary>
+public class CriminalCarHandler : MonoBehaviour
+{
+    public GameObject enemyIndicator;
+
+    public void InitailizeEnemyIndicators(bool temp)
+    {
+        enemyIndicator.SetActive(temp);
+    }
+}
