@@ -274,8 +274,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
         }
 
         Time.timeScale = 1f;
-        // Scene index 1 is loaded here, by next_button_pressed and by the menu's PlayLevel, so the
-        // build order of scenes must match.
+        // Scene index 1 is the menu, loaded here and by next_button_pressed; the menu's PlayLevel
+        // loads the gameplay scene, index 2. The build order of scenes must match.
         SceneManager.LoadScene(1);
     }
 

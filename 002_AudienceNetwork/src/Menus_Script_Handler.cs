@@ -485,7 +485,7 @@ public  class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
             // Stores the 1-based number, which the gameplay scene uses directly as a child index.
             PlayerPrefs.SetInt(GameConstant.selectedlevel, levelNumber);
             ConsoliGSSUtills.showAd(5);
-            SceneManager.LoadScene(1);
+            SceneManager.LoadScene(2);
         }
     }
 
