@@ -60,8 +60,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
-            objects.ToArray().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.GetComponents<MonoBehaviour>())
+            objects.ToArray().SelectMany(g => g.GetComponents<MonoBehaviour>())
                 .Where(b => b.enabled && b.awoken && b.gameObject.activeInHierarchy);
 
         static void Send(string message)
