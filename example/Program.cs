@@ -76,9 +76,9 @@ public static class Program
         GameObject g = t.gameObject;
         if (!g.activeInHierarchy) return;
         string line = indent + g.name;
-        if (g.GetComponent<Text>() != null) line += " text=\"" + g.GetComponent<Text>().text + "\"";
-        if (g.GetComponent<Image>() != null) line += " sprite=" + g.GetComponent<Image>().sprite?.name + " fill=" + g.GetComponent<Image>().fillAmount.ToString("0.###", CultureInfo.InvariantCulture);
-        if (g.GetComponent<Slider>() != null) line += " value=" + g.GetComponent<Slider>().value.ToString(CultureInfo.InvariantCulture);
+        if (g.GetComponent<Text>() is Text text) line += " text=\"" + text.text + "\"";
+        if (g.GetComponent<Image>() is Image image) line += " sprite=" + image.sprite?.name + " fill=" + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture);
+        if (g.GetComponent<Slider>() is Slider slider) line += " value=" + slider.value.ToString(CultureInfo.InvariantCulture);
         foreach (AudioSource source in g.GetComponents<AudioSource>().Where(s => s.isPlaying)) line += " playing=" + source.clip?.name;
         if (g.GetComponent<Rigidbody>() != null) line += " at " + t.position;
         Console.WriteLine(line);

@@ -23,8 +23,9 @@ public class GSSInAppPurchases
 
     public static void PurchaseItem(string id, IGSSInAppPurchases listener)
     {
-        Debug.Log("Store: purchase " + id + (Bought.Contains(id) ? " paid" : " not paid"));
-        if (Bought.Contains(id)) listener.PurchaseSuccessful(id);
+        bool paid = Bought.Contains(id);
+        Debug.Log("Store: purchase " + id + (paid ? " paid" : " not paid"));
+        if (paid) listener.PurchaseSuccessful(id);
         else listener.PurchaseFailed(id);
     }
 

@@ -40,7 +40,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject g in PlayerLoop.objects)
-                if (g.activeInHierarchy && g.GetComponent<T>() != null) return g.GetComponent<T>();
+                if (g.activeInHierarchy && g.GetComponent<T>() is T found) return found;
             return null;
         }
 
@@ -103,7 +103,7 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
-                if (t.GetComponent<T>() != null) return t.GetComponent<T>();
+                if (t.GetComponent<T>() is T found) return found;
             return default;
         }
     }
