@@ -47,6 +47,10 @@ public class GameplayTests : GameTest
         Do("GameplayHandler resume_game_play");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Active("Steering") && Music.isPlaying && !Active("PauseDialog"));
+        ClearLog();
+        Do("GameplayHandler pause_game_play", "wait 0.2", "GameplayHandler resume_game_play", "wait 0.5");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.DoesNotContain("Ad shown", Log);
         Gameplay_Script_Handler before = Gameplay_Script_Handler.gsh;
         Do("GameplayHandler restart_game_play");
         Assert.Equal(2, Scene);

@@ -225,7 +225,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         }
 
         hide_all_game_play_buttons();
-        StartCoroutine(delayedTimeScaler_Pause());
+        StartCoroutine("delayedTimeScaler_Pause");
         pause_dailoug.SetActive(true);
     }
 
@@ -251,8 +251,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
         }
 
         show_all_game_play_buttons();
-        // Resuming within 0.5 s of pausing does not cancel the pending coroutine, which will still
-        // slow time and show the ad.
+        // Resuming within 0.5 s of pausing cancels the pending slowdown and ad.
+        StopCoroutine("delayedTimeScaler_Pause");
         Time.timeScale = 1f;
         pause_dailoug.SetActive(false);
     }

@@ -116,7 +116,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)PlayerLoop.Call(this, methodName));
+        public Coroutine StartCoroutine(string methodName) => PlayerLoop.StartCoroutine(this, (IEnumerator)PlayerLoop.Call(this, methodName), methodName);
+        /// <summary>Stops the coroutines this behaviour started by that method name.</summary>
+        public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutine(this, methodName);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -124,6 +126,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal int frame;
         internal double until;
         internal bool realtime;

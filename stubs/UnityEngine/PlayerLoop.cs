@@ -80,13 +80,16 @@ namespace UnityEngine
 
         static void Report(Exception e) => Debug.Log(e.GetType().Name + ": " + e.Message);
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName = null)
         {
-            var c = new Coroutine { owner = owner, routine = routine };
+            var c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
             routines.Add(c);
             Advance(c);
             return c;
         }
+
+        internal static void StopCoroutine(MonoBehaviour owner, string methodName) =>
+            routines.RemoveAll(c => ReferenceEquals(c.owner, owner) && c.methodName == methodName);
 
         /// <summary>Runs a coroutine to its next yield: null waits a frame, the waits their seconds.</summary>
         static void Advance(Coroutine c)
