@@ -104,6 +104,13 @@ public class CombatTests : GameTest
         Assert.Contains("Enemy not in range", Log);
         Assert.Equal(Vector3.forward, turret.forward);
         gun.radius = 60;
+        Transform traffic = Find("Traffic").transform;
+        Vector3 road = traffic.position;
+        traffic.position = (gun.transform.position + Find("AimTarget").transform.position) * 0.5f;
+        Do("MiniGun1 AutoAimPressed");
+        Assert.Contains("Sight is blocked", Log);
+        Assert.Equal(Vector3.forward, turret.forward);
+        traffic.position = road;
         Do("MiniGun1 AutoAimPressed");
         Vector3 toTarget = (Find("AimTarget").transform.position - turret.position).normalized;
         Assert.True((turret.forward - toTarget).magnitude < 0.001f);

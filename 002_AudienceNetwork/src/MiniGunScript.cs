@@ -118,7 +118,8 @@ public class MiniGunScript : MonoBehaviour
             {
                 once = true;
                 // The once flag keeps a single shell-spawning loop alive however many frames
-                // firing stays on.
+                // firing stays on; a loop still waiting from an earlier burst is stopped first.
+                StopCoroutine("spawnEmptyBullets");
                 StartCoroutine("spawnEmptyBullets");
 
             }
@@ -265,12 +266,11 @@ public class MiniGunScript : MonoBehaviour
 
             }
 
-            // Direction and ray origin use local positions, so they agree with world space only
-            // when parents carry no offset.
-            Vector3 relativePos = nearestObject[index].transform.localPosition - transform.localPosition;
+            // Direction and ray origin use world positions, as the ray is cast in world space.
+            Vector3 relativePos = nearestObject[index].transform.position - transform.position;
 
             // Sorted by distance so hits[0] is the nearest thing along the ray.
-            hits = Physics.RaycastAll(new Vector3(transform.localPosition.x, transform.localPosition.y + yOffsetForRaycast, transform.localPosition.z), relativePos, radius, searchLayer).OrderBy(h => h.distance).ToArray();
+            hits = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y + yOffsetForRaycast, transform.position.z), relativePos, radius, searchLayer).OrderBy(h => h.distance).ToArray();
             dummy = relativePos;
             // Sight counts as blocked only when the nearest hit is on the Default layer and is not
             // tagged Player.
