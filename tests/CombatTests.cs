@@ -152,5 +152,9 @@ public class CombatTests : GameTest
         Do("wait 3");
         Assert.True((tip.position - target.position).magnitude < 0.01f);
         Assert.True(tip.GetComponent<Rigidbody>().velocity.magnitude < 0.01f);
+        tip.rotation = Quaternion.Euler(0, 90, 0);
+        tip.position += new Vector3(0.5f, 0, -0.5f);
+        Do("wait 3");
+        Assert.True((tip.position - target.position).magnitude < 0.01f);
     }
 }

@@ -13,10 +13,10 @@ public partial class SpringDamper : global::UnityEngine.MonoBehaviour {
     /// Runs every physics step, so both forces act at the fixed timestep.
     /// </summary>
     public void FixedUpdate() {
-        LocalDistance = Target.InverseTransformDirection(Target.position - SpringObj.position);
+        LocalDistance = SpringObj.InverseTransformDirection(Target.position - SpringObj.position);
         SpringRB.AddRelativeForce(LocalDistance.x * SpringForce, LocalDistance.y * SpringForce, LocalDistance.z * SpringForce);
-        // Velocity is expressed in SpringObj's local axes because AddRelativeForce applies force
-        // along the body's own axes; damping is opposite, scaled by Drag.
+        // Distance and velocity are expressed in SpringObj's local axes because AddRelativeForce
+        // applies force along the body's own axes; damping is opposite, scaled by Drag.
         LocalVelocity = SpringObj.InverseTransformDirection(SpringRB.velocity);
         SpringRB.AddRelativeForce(-LocalVelocity.x * Drag, -LocalVelocity.y * Drag, -LocalVelocity.z * Drag);
     }
