@@ -57,7 +57,7 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData(1, 1, 0, "LowOn")]
     [InlineData(2, 3, 0, "MediumOn")]
-    [InlineData(3, 5, 1, "HighOn")]
+    [InlineData(3, 5, 2, "HighOn")]
     public void Quality_SetsLevelAntialiasingAndPressedButton(int button, int level, int antiAliasing, string sprite)
     {
         Do("MenuHandler changeQuality_Settings " + button);
@@ -73,7 +73,7 @@ public class MenuTests : GameTest
         Do("MenuHandler privacyButton_Click", "MenuHandler rateUSButton", "MenuHandler moreAppsButton", "MenuHandler visitFacebook",
             "MenuHandler visitYoutube", "MenuHandler visitTwitter", "MenuHandler visitGooglePlus");
         Assert.Equal(7, Regex.Matches(Log, "Open URL: ").Count);
-        foreach (string link in new[] { Menu.fb_Link, Menu.youTube_Link, Menu.twitterLink, Menu.gPlus_Link })
+        foreach (string link in new[] { Menu.privacyLinks[1], Menu.fb_Link, Menu.youTube_Link, Menu.twitterLink, Menu.gPlus_Link })
             Assert.Contains("Open URL: " + link, Log);
         Assert.Contains("Analytics: User Rated", Log);
         Assert.Contains("Analytics: More Apps", Log);

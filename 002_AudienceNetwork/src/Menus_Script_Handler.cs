@@ -197,7 +197,7 @@ public  class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        Application.OpenURL("https://studio.example/privacy-policy/");
+        Application.OpenURL(currentPrivacyLink);
     }
     // Start is called before the first frame update
     void Start()
@@ -424,7 +424,7 @@ public  class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
             case 3:
                 QualitySettings.SetQualityLevel(5, false);
                 QualitySettings.vSyncCount = 0;
-                QualitySettings.antiAliasing = 1;
+                QualitySettings.antiAliasing = 2;
                 lowButton.sprite = lowButton_OFF;
                 mediumButton.sprite = mediumButton_OFF;
                 highButton.sprite = highButton_ON;
