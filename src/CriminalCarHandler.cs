@@ -7,8 +7,8 @@ public class CriminalCarHandler : MonoBehaviour
 {
     public GameObject enemyIndicator;
 
-    public void InitailizeEnemyIndicators(bool temp)
+    public void InitailizeEnemyIndicators(bool show)
     {
-        enemyIndicator.SetActive(temp);
+        enemyIndicator.SetActive(show);
     }
 }

@@ -125,12 +125,12 @@ public class Gameplay_Script_Handler : MonoBehaviour
     }
 
     /// <summary>
-    /// temp indexes secObjective, so it must be below that array's length. This overload leaves
+    /// objectiveIndex indexes secObjective, so it must be below that array's length. This overload leaves
     /// showingPrimaryObjectives as it was.
     /// </summary>
-    void initializeObjective_Text(int temp)
+    void initializeObjective_Text(int objectiveIndex)
     {
-        objectives.text = totalLevels[selectedLevel_Prefs].GetComponent<LevelViewModel_Handler>().secObjective[temp];
+        objectives.text = totalLevels[selectedLevel_Prefs].GetComponent<LevelViewModel_Handler>().secObjective[objectiveIndex];
         objective_dailoug.SetActive(true);
     }
 
@@ -144,9 +144,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
         initializeObjective_Text();
     }
 
-    public void showSecondaryObjectives(int temp)
+    public void showSecondaryObjectives(int objectiveIndex)
     {
-        initializeObjective_Text(temp);
+        initializeObjective_Text(objectiveIndex);
     }
 
     /// <summary>

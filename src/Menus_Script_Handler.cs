@@ -292,34 +292,34 @@ public  class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         
     }
     //AboutUs_Performance_Settings For Main menu(Buttons OnClick Functions)
-    public void aboutUsDialoug(bool temp)
+    public void aboutUsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
 
-        if (temp)
+        if (show)
         {          
             aboutUs_Dialoug.SetActive(true);
-        }else if(!temp)
+        }else if(!show)
         {
             aboutUs_Dialoug.SetActive(false);
         }
     }
 
-    public void settingsDialoug(bool temp)
+    public void settingsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
 
-        if (temp)
+        if (show)
         {
             settings_Dialoug.SetActive(true);
         }
-        else if(!temp)
+        else if(!show)
         {
             settings_Dialoug.SetActive(false);
         }
@@ -394,14 +394,14 @@ public  class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         level_selection_initaliztion();
     }
 
-    public void changeQuality_Settings(int temp)
+    public void changeQuality_Settings(int quality)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
 
-        switch (temp)
+        switch (quality)
         {
             // The cases 1, 2 and 3 map to quality indices 1, 3 and 5 in the project's quality
             // list. Only high turns antialiasing on, and false defers expensive changes.

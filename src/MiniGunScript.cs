@@ -22,7 +22,7 @@ public class MiniGunScript : MonoBehaviour
 
     public bool firing = false, stopping = false;
 
-    private ParticleSystem pst;
+    private ParticleSystem bulletTracerParticles;
 
     public bool gunStartFiring = false;
 
@@ -59,11 +59,11 @@ public class MiniGunScript : MonoBehaviour
     /// </summary>
     int layerMask = 1 << 13;
 
-    Vector3 dummy = new Vector3(0, 0, 0);
+    Vector3 lastAimDirection = new Vector3(0, 0, 0);
     private void Start()
     {
-        pst = bulletTracer.GetComponent<ParticleSystem>();
-        ParticleSystem.EmissionModule em = pst.emission;
+        bulletTracerParticles = bulletTracer.GetComponent<ParticleSystem>();
+        ParticleSystem.EmissionModule em = bulletTracerParticles.emission;
 
     }
 
@@ -127,7 +127,7 @@ public class MiniGunScript : MonoBehaviour
 
 
 
-            ParticleSystem.EmissionModule em = pst.emission;
+            ParticleSystem.EmissionModule em = bulletTracerParticles.emission;
             em.enabled = true;
             if (GetComponent<AudioSource>())
             {
@@ -155,7 +155,7 @@ public class MiniGunScript : MonoBehaviour
 
 
             miniGun_FrontSideRotator.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
-            ParticleSystem.EmissionModule em = pst.emission;
+            ParticleSystem.EmissionModule em = bulletTracerParticles.emission;
             em.enabled = false;
 
         }
@@ -185,9 +185,9 @@ public class MiniGunScript : MonoBehaviour
     #endregion
 
     #region fireButtonState
-    public void fireButton_State(bool temp)
+    public void fireButton_State(bool pressed)
     {
-        if (temp == true)
+        if (pressed == true)
         {
             gunStartFiring = true;
         }
@@ -222,12 +222,12 @@ public class MiniGunScript : MonoBehaviour
 
 
     #region spawned particles explosion
-    void spawnParticle(Transform obj, Vector3 pos)
+    void spawnParticle(Transform hitObject, Vector3 pos)
     {
-        GameObject obj2 = Instantiate(fireParticle, pos, obj.rotation);
+        GameObject effect = Instantiate(fireParticle, pos, hitObject.rotation);
 
         // Effect objects are destroyed after 1 second.
-        Destroy(obj2, 1);
+        Destroy(effect, 1);
     }
     #endregion
 
@@ -240,11 +240,11 @@ public class MiniGunScript : MonoBehaviour
     public void AutoAimPressed()
     {
 
-        Collider[] nearestObject = Physics.OverlapSphere(robotObject.position, radius, layerMask);
+        Collider[] collidersInRange = Physics.OverlapSphere(robotObject.position, radius, layerMask);
 
 
 
-        if (nearestObject.Length != 0)
+        if (collidersInRange.Length != 0)
         {
 
             // loop over closest colliders to determine which one is closest
@@ -253,9 +253,9 @@ public class MiniGunScript : MonoBehaviour
             // Starting at radius squared means only colliders strictly closer than radius win; if
             // none do, index stays 0.
             float smallestSqrDist = radius * radius;
-            for (int i = 0; i < nearestObject.Length; i++)
+            for (int i = 0; i < collidersInRange.Length; i++)
             {
-                Vector3 vectorBetweenObjectAndRobot = nearestObject[i].transform.position - robotObject.position;
+                Vector3 vectorBetweenObjectAndRobot = collidersInRange[i].transform.position - robotObject.position;
                 float sqrDist = vectorBetweenObjectAndRobot.sqrMagnitude;
                 if (sqrDist < smallestSqrDist)
                 {
@@ -267,11 +267,11 @@ public class MiniGunScript : MonoBehaviour
             }
 
             // Direction and ray origin use world positions, as the ray is cast in world space.
-            Vector3 relativePos = nearestObject[index].transform.position - transform.position;
+            Vector3 relativePos = collidersInRange[index].transform.position - transform.position;
 
             // Sorted by distance so hits[0] is the nearest thing along the ray.
             hits = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y + yOffsetForRaycast, transform.position.z), relativePos, radius, searchLayer).OrderBy(h => h.distance).ToArray();
-            dummy = relativePos;
+            lastAimDirection = relativePos;
             // Sight counts as blocked only when the nearest hit is on the Default layer and is not
             // tagged Player.
             if (hits.Length >= 1 && hits[0].collider.gameObject.layer == 0 && !hits[0].collider.gameObject.CompareTag("Player"))
@@ -280,13 +280,13 @@ public class MiniGunScript : MonoBehaviour
             }
             else
             {
-                robotObject.LookAt(nearestObject[index].transform.position);
+                robotObject.LookAt(collidersInRange[index].transform.position);
             }
         }
         else
             Debug.Log("Enemy not in range");
 
-        nearestObject = null;
+        collidersInRange = null;
     }
     #endregion
 }

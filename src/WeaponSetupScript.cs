@@ -19,16 +19,13 @@ public class WeaponSetupScript : MonoBehaviour
         right = false;
     }
 
-    /// <summary>
-    /// The parameter hides the field of the same name; only the argument is forwarded.
-    /// </summary>
-    public void FireButtonState(bool down)
+    public void FireButtonState(bool pressed)
     {
 
         // An empty miniGuns array makes this a no-op.
         for (int i = 0; i < miniGuns.Length; i++)
         {
-            miniGuns[i].fireButton_State(down);
+            miniGuns[i].fireButton_State(pressed);
         }
 
 
