@@ -63,7 +63,6 @@ public class MiniGunScript : MonoBehaviour
     private void Start()
     {
         bulletTracerParticles = bulletTracer.GetComponent<ParticleSystem>();
-        ParticleSystem.EmissionModule em = bulletTracerParticles.emission;
 
     }
 

@@ -1,12 +1,14 @@
-[global::System.Serializable]
-public partial class SpringDamper : global::UnityEngine.MonoBehaviour {
-    public global::UnityEngine.Transform Target;
-    public global::UnityEngine.Transform SpringObj;
-    public global::UnityEngine.Rigidbody SpringRB;
+using UnityEngine;
+
+[System.Serializable]
+public class SpringDamper : MonoBehaviour {
+    public Transform Target;
+    public Transform SpringObj;
+    public Rigidbody SpringRB;
     public float SpringForce;
     public float Drag;
-    public global::UnityEngine.Vector3 LocalDistance;
-    public global::UnityEngine.Vector3 LocalVelocity;
+    public Vector3 LocalDistance;
+    public Vector3 LocalVelocity;
     public SpringDamper() {
     }
     /// <summary>

@@ -33,12 +33,10 @@ public class fire_control_script : MonoBehaviour
         trigger.triggers.Add(entry);
 
 
-        // Returns the same EventTrigger as above, so both entries go into one trigger list.
-        EventTrigger trigger1 = GetComponent<EventTrigger>();
         EventTrigger.Entry entry1 = new EventTrigger.Entry();
         entry1.eventID = EventTriggerType.PointerUp;
         entry1.callback.AddListener((data) => { OnPointerUpDelegate((PointerEventData)data); });
-        trigger1.triggers.Add(entry1);
+        trigger.triggers.Add(entry1);
 
 
 
